@@ -1,0 +1,24 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Net;
+using Microsoft.Xna.Framework.Storage;
+
+namespace Halloweenies360
+{
+    public class Ninja : Enemy
+    {
+        public Ninja(Animation a, Vector2 playerPos, Point p, Game1 g) : base(a, playerPos, p, g)
+        {
+            health = 2;
+            damage = 3;
+            speed = 5;
+            // moveSpeed is derived from speed, so speed must be set first. Here it is 12 * 5 = 60.
+            moveSpeed = 12 * speed;
+            aggroRadius = 100;
+        }
+    }
+}
