@@ -39,7 +39,7 @@ namespace Halloweenies360
         /// </summary>
         public void Initialize(Texture2D texture, Vector2 position,
 int frameWidth, int frameHeight, int frameCount,
-int frametime, Color color, float scale, bool looping, float rot)
+int frametime, Color color, float scale, bool looping, float rot = 0)
         {
             this.color = color;
             this.FrameWidth = frameWidth;

@@ -45,3 +45,13 @@ namespace Halloweenies360.GameDebugTools
         void Echo(DebugCommandMessage messageType, string text);
     }
 }
+
+namespace Halloweenies360.GameDebugTools
+{
+    /// <summary>
+    /// A debug command host echoes messages and executes commands.
+    /// </summary>
+    public interface IDebugCommandHost : IDebugEchoListner, IDebugCommandExecutioner
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using Microsoft.Xna.Framework;
+
+namespace Halloweenies360.GameDebugTools
+{
+    /// <summary>
+    /// Starts the debug tools: one DebugManager, added to the game's components.
+    /// </summary>
+    public static class DebugSystem
+    {
+        public static DebugManager DebugManager { get; private set; }
+
+        public static void Initialize(Game game, string debugFont)
+        {
+            DebugManager = new DebugManager(game, debugFont);
+            game.Components.Add(DebugManager);
+        }
+    }
+}
