@@ -19,6 +19,8 @@ namespace Halloweenies360.Tests
     public class GameDriver : GameComponent
     {
         static VirtualController pad;
+        // a Game left to the collector is disposed by its finalizer, which breaks the next one
+        static List<Game1> finished = new List<Game1>();
         Func<Game1, VirtualController, IEnumerable<object>> makeScript;
         IEnumerator<object> script;
         Exception failure;
@@ -45,6 +47,7 @@ namespace Halloweenies360.Tests
             game.IsFixedTimeStep = false;
             GameDriver driver = new GameDriver(game, makeScript, maxFrames);
             game.Components.Add(driver);
+            finished.Add(game);
             game.Run();
             if (driver.failure != null)
                 ExceptionDispatchInfo.Throw(driver.failure);
@@ -83,6 +86,20 @@ namespace Halloweenies360.Tests
                 failure = e;
                 Game.Exit();
             }
+        }
+
+        /// <summary>
+        /// Reads a field that the game keeps to itself, such as a view's pause flag.
+        /// </summary>
+        public static T Private<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static IEnumerable<object> Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                yield return null;
         }
 
         /// <summary>
