@@ -980,6 +980,7 @@ namespace Halloweenies360
             pickupCandy();
             map.Update();
             quests.Update();
+            updateBarriers();
             createBarriers();
             // manage stamina
             if (mainGame.staminaWidth > 246)
