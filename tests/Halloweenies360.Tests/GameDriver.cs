@@ -103,6 +103,32 @@ namespace Halloweenies360.Tests
         }
 
         /// <summary>
+        /// One press and release of a button, a frame each.
+        /// </summary>
+        public static IEnumerable<object> Tap(VirtualController pad, int button)
+        {
+            pad.Press(button);
+            yield return null;
+            pad.Release(button);
+            yield return null;
+        }
+
+        /// <summary>
+        /// Puts the world so that hoodList[0] stands in an exit zone and holds X until the next
+        /// district has loaded.
+        /// </summary>
+        public static IEnumerable<object> Travel(Game1 game, VirtualController pad, Vector2 zone)
+        {
+            int from = game.mapQuad;
+            game.hoodList[0].pos = zone;
+            pad.Press(VirtualController.X);
+            for (int i = 0; i < 10 && game.mapQuad == from; i++)
+                yield return null;
+            pad.Release(VirtualController.X);
+            yield return null;
+        }
+
+        /// <summary>
         /// From the start screen to the game, as a player does: Start signs in and opens the menu,
         /// then A on Play once the menu takes input.
         /// </summary>

@@ -210,5 +210,23 @@ namespace Halloweenies360.Tests
             pad.Release(VirtualController.A);
             Assert.IsType<MenuView>(game.currentView);
         }
+    
+        [Fact]
+        public void TheGameIsATrialThatAsksForPurchaseAtTheGatedExits()
+        {
+            Play(TrialExit);
+        }
+
+        static IEnumerable<object> TrialExit(Game1 game, VirtualController pad)
+        {
+            foreach (object f in ToGameView(game, pad)) yield return f;
+            GameView view = (GameView)game.currentView;
+            Assert.True(Guide.IsTrialMode);
+            // district 1's road to district 4
+            foreach (object f in Travel(game, pad, new Vector2(-150, 300))) yield return f;
+            Assert.Equal(1, game.mapQuad);
+            Assert.StartsWith("You must purchase Halloweenies", view.dialog[0].message);
+            Assert.True(Private<bool>(view, "isPaused"));
+        }
     }
 }

@@ -77,13 +77,14 @@ namespace Halloweenies360.Tests
                 Assert.True(Vector2.Distance(e.location, mal.pos) > 650);
                 Assert.Contains(game.closestSpawns, p => Vector2.Distance(mal.map.MapToWorld(p, true), e.location) < 10);
             }
+            // alone, so that no other pushes it away
             Enemy first = game.enemyList[0];
+            game.enemyList.RemoveRange(1, game.enemyList.Count - 1);
             float far = Vector2.Distance(first.location, mal.pos);
-            foreach (object f in Frames(30)) yield return f;
-            Assert.True(Vector2.Distance(first.location, mal.pos) < far);
+            foreach (object f in Frames(60)) yield return f;
+            Assert.True(Vector2.Distance(first.location, mal.pos) < far - 20);
 
             // touching one costs its damage
-            game.enemyList.RemoveRange(1, game.enemyList.Count - 1);
             first.location = mal.pos + new Vector2(15, 15);
             while (game.enemyList.Count > 0)
                 yield return null;
