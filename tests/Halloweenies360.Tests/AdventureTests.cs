@@ -14,6 +14,15 @@ namespace Halloweenies360.Tests
     /// </summary>
     public class AdventureTests
     {
+        /// <summary>
+        /// Puts the world so that a vendor's tile is 50 units to the player's left.
+        /// </summary>
+        static void StandBeside(Game1 game, Point vendor)
+        {
+            Player mal = game.mercutio;
+            game.hoodList[0].pos = mal.pos - (mal.map.MapToWorld(vendor, true) - game.hoodList[0].pos) + new Vector2(50, 0);
+        }
+
         static IEnumerable<object> ToVendorHouse(Game1 game, VirtualController pad)
         {
             foreach (object f in ToGameView(game, pad)) yield return f;
@@ -178,8 +187,8 @@ namespace Halloweenies360.Tests
             foreach (object f in ToVendorHouse(game, pad)) yield return f;
             GameView view = (GameView)game.currentView;
             Player mal = game.mercutio;
-            // beside Russell, at tile (25, 15)
-            game.hoodList[0].pos = mal.pos - (mal.map.MapToWorld(new Point(25, 15), true) - game.hoodList[0].pos) + new Vector2(50, 0);
+            // Russell stands at tile (25, 15)
+            StandBeside(game, new Point(25, 15));
             foreach (object f in Tap(pad, VirtualController.X)) yield return f;
             Assert.True(game.talkingRuss);
             mal.candyTotal = 15;
@@ -221,8 +230,8 @@ namespace Halloweenies360.Tests
             GameView view = (GameView)game.currentView;
             Player mal = game.mercutio;
             mal.candyTotal = 60;
-            // beside the brothers, at tile (61, 15)
-            game.hoodList[0].pos = mal.pos - (mal.map.MapToWorld(new Point(61, 15), true) - game.hoodList[0].pos) + new Vector2(50, 0);
+            // the brothers stand at tile (61, 15)
+            StandBeside(game, new Point(61, 15));
             foreach (object f in Tap(pad, VirtualController.X)) yield return f;
             Assert.False(game.talkingBros);
             Assert.StartsWith("You need to purchase Halloweenies", view.dialog[0].message);
@@ -260,7 +269,7 @@ namespace Halloweenies360.Tests
             foreach (object f in ToVendorHouse(game, pad)) yield return f;
             Player mal = game.mercutio;
             Quests q = mal.quests;
-            game.hoodList[0].pos = mal.pos - (mal.map.MapToWorld(new Point(61, 15), true) - game.hoodList[0].pos) + new Vector2(50, 0);
+            StandBeside(game, new Point(61, 15));
             foreach (object f in Tap(pad, VirtualController.X)) yield return f;
             Assert.True(game.talkingBros);
             // row, too little, just enough, owned
@@ -289,7 +298,7 @@ namespace Halloweenies360.Tests
             Assert.Equal(4f, game.itemSelected);
             foreach (object f in Tap(pad, VirtualController.B)) yield return f;
 
-            game.hoodList[0].pos = mal.pos - (mal.map.MapToWorld(new Point(25, 15), true) - game.hoodList[0].pos) + new Vector2(50, 0);
+            StandBeside(game, new Point(25, 15));
             foreach (object f in Tap(pad, VirtualController.X)) yield return f;
             Assert.True(game.talkingRuss);
             // ammo costs 10, and 10 is enough

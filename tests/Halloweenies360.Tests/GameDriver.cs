@@ -129,15 +129,23 @@ namespace Halloweenies360.Tests
         }
 
         /// <summary>
-        /// From the start screen to the game, as a player does: Start signs in and opens the menu,
-        /// then A on Play once the menu takes input.
+        /// Start held on the start screen until the main menu shows.
         /// </summary>
-        public static IEnumerable<object> ToGameView(Game1 game, VirtualController pad)
+        public static IEnumerable<object> ToMenu(Game1 game, VirtualController pad)
         {
             pad.Press(VirtualController.Start);
             while (!(game.currentView is MenuView))
                 yield return null;
             pad.Release(VirtualController.Start);
+        }
+
+        /// <summary>
+        /// From the start screen to the game, as a player does: Start signs in and opens the menu,
+        /// then A on Play once the menu takes input.
+        /// </summary>
+        public static IEnumerable<object> ToGameView(Game1 game, VirtualController pad)
+        {
+            foreach (object f in ToMenu(game, pad)) yield return f;
             for (int i = 0; i < 60; i++)
                 yield return null;
             pad.Press(VirtualController.A);

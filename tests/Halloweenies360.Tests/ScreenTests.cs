@@ -47,10 +47,7 @@ namespace Halloweenies360.Tests
 
         static IEnumerable<object> Credits(Game1 game, VirtualController pad)
         {
-            pad.Press(VirtualController.Start);
-            while (!(game.currentView is MenuView))
-                yield return null;
-            pad.Release(VirtualController.Start);
+            foreach (object f in ToMenu(game, pad)) yield return f;
             pad.LeftStick(1, 0);
             foreach (object f in Frames(60)) yield return f;
             pad.LeftStick(0, 0);
@@ -73,10 +70,7 @@ namespace Halloweenies360.Tests
 
         static IEnumerable<object> Quit(Game1 game, VirtualController pad)
         {
-            pad.Press(VirtualController.Start);
-            while (!(game.currentView is MenuView))
-                yield return null;
-            pad.Release(VirtualController.Start);
+            foreach (object f in ToMenu(game, pad)) yield return f;
             foreach (object f in Frames(50)) yield return f;
             pad.LeftStick(1, 0);
             while (Private<float>(game.currentView, "selected") < 0.9f)
@@ -95,10 +89,7 @@ namespace Halloweenies360.Tests
 
         static IEnumerable<object> PlayDistrictOne(Game1 game, VirtualController pad)
         {
-            pad.Press(VirtualController.Start);
-            while (!(game.currentView is MenuView))
-                yield return null;
-            pad.Release(VirtualController.Start);
+            foreach (object f in ToMenu(game, pad)) yield return f;
             // the menu ignores A until its timer passes 0.5, about 51 updates
             pad.Press(VirtualController.A);
             foreach (object f in Frames(40)) yield return f;

@@ -7,12 +7,9 @@ namespace Halloweenies360.GameDebugTools
     /// </summary>
     public static class DebugSystem
     {
-        public static DebugManager DebugManager { get; private set; }
-
         public static void Initialize(Game game, string debugFont)
         {
-            DebugManager = new DebugManager(game, debugFont);
-            game.Components.Add(DebugManager);
+            game.Components.Add(new DebugManager(game, debugFont));
         }
     }
 }
