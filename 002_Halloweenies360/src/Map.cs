@@ -59,7 +59,6 @@ namespace Halloweenies360
             numberRows = height / tileSize;
             // indexed [column, row]
             mapTiles = new MapTileType[numberColumns, numberRows];
-            scale = 1f;
             MapReload = mapReload;
         }
 
@@ -123,11 +122,12 @@ namespace Halloweenies360
 
         public Vector2 MapToWorld(int column, int row, bool centred)
         {
+            Vector2 origin = position;
             if (mainGame.hoodList != null && mainGame.hoodList.Count > 0)
             {
-                position = mainGame.hoodList[0].pos;
+                origin = mainGame.hoodList[0].pos;
             }
-            Vector2 world = position + new Vector2(column * tileSize, row * tileSize);
+            Vector2 world = origin + new Vector2(column * tileSize, row * tileSize);
             if (centred)
             {
                 world += new Vector2(tileSize / 2, tileSize / 2);

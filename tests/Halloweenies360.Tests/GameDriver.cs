@@ -146,8 +146,7 @@ namespace Halloweenies360.Tests
         public static IEnumerable<object> ToGameView(Game1 game, VirtualController pad)
         {
             foreach (object f in ToMenu(game, pad)) yield return f;
-            for (int i = 0; i < 60; i++)
-                yield return null;
+            foreach (object f in Frames(60)) yield return f;
             pad.Press(VirtualController.A);
             while (!(game.currentView is GameView))
                 yield return null;
