@@ -56,7 +56,7 @@ namespace Halloweenies360.Tests
 
         public static string NewFolder()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "halloweenies-" + Guid.NewGuid());
+            string folder = Path.Combine(Path.GetTempPath(), "saves-" + Guid.NewGuid());
             Directory.CreateDirectory(folder);
             return folder;
         }
