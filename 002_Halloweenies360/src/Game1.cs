@@ -1065,7 +1065,7 @@ namespace Halloweenies360
                 // map point (0,0), so each candidate is compared against the world position of
                 // that point until something replaces it. If no candidate qualifies, both results
                 // stay (0,0).
-                for (int i = 0; i < allSpawns.Count - 1; i++)
+                for (int i = 0; i < allSpawns.Count; i++)
                 {
                     if (Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) < Vector2.Distance(mercutio.map.MapToWorld(close2, true), mercutio.pos)
                     && Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) > 650)
@@ -1073,8 +1073,8 @@ namespace Halloweenies360
                         if (Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) < Vector2.Distance(mercutio.map.MapToWorld(close1, true), mercutio.pos)
                             && Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) > 650)
                         {
-                            // The new nearest point replaces close1 directly, without moving the
-                            // old close1 into close2.
+                            // The new nearest point moves the old close1 into close2.
+                            close2 = close1;
                             close1 = allSpawns[i];
                         }
                         else
@@ -1116,7 +1116,7 @@ namespace Halloweenies360
                 Point close1 = new Point(0, 0);
                 Point close2 = new Point(0, 0);
 
-                for (int i = 0; i < allSpawns.Count - 1; i++)
+                for (int i = 0; i < allSpawns.Count; i++)
                 {
                     if (Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) < Vector2.Distance(mercutio.map.MapToWorld(close2, true), mercutio.pos)
                        && Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) > 650)
@@ -1124,6 +1124,7 @@ namespace Halloweenies360
                         if (Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) < Vector2.Distance(mercutio.map.MapToWorld(close1, true), mercutio.pos)
                             && Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) > 650)
                         {
+                            close2 = close1;
                             close1 = allSpawns[i];
                         }
                         else
@@ -1157,7 +1158,7 @@ namespace Halloweenies360
                 Point close1 = new Point(0, 0);
                 Point close2 = new Point(0, 0);
 
-                for (int i = 0; i < allSpawns.Count - 1; i++)
+                for (int i = 0; i < allSpawns.Count; i++)
                 {
                     if (Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) < Vector2.Distance(mercutio.map.MapToWorld(close2, true), mercutio.pos)
                         && Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) > 650)
@@ -1165,6 +1166,7 @@ namespace Halloweenies360
                         if (Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) < Vector2.Distance(mercutio.map.MapToWorld(close1, true), mercutio.pos)
                             && Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) > 650)
                         {
+                            close2 = close1;
                             close1 = allSpawns[i];
                         }
                         else
@@ -1203,7 +1205,7 @@ namespace Halloweenies360
                 Point close1 = new Point(0, 0);
                 Point close2 = new Point(0, 0);
 
-                for (int i = 0; i < allSpawns.Count - 1; i++)
+                for (int i = 0; i < allSpawns.Count; i++)
                 {
                     if (Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) < Vector2.Distance(mercutio.map.MapToWorld(close2, true), mercutio.pos)
                        && Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) > 650)
@@ -1211,6 +1213,7 @@ namespace Halloweenies360
                         if (Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) < Vector2.Distance(mercutio.map.MapToWorld(close1, true), mercutio.pos)
                             && Vector2.Distance(mercutio.map.MapToWorld(allSpawns[i], true), mercutio.pos) > 650)
                         {
+                            close2 = close1;
                             close1 = allSpawns[i];
                         }
                         else

@@ -247,6 +247,11 @@ namespace Halloweenies360.Tests
                     game.chooseSpawns();
                     Assert.Equal(2, game.closestSpawns.Count);
                     Assert.All(game.closestSpawns, p => Assert.True(Vector2.Distance(game.mercutio.map.MapToWorld(p, true), game.mercutio.pos) > 650));
+                    // the two nearest of the points past 650 and nearer than map point (0,0), the last point of the list too
+                    System.Func<Point, float> distance = p => Vector2.Distance(game.mercutio.map.MapToWorld(p, true), game.mercutio.pos);
+                    List<Point> nearest = game.allSpawns.Where(p => distance(p) > 650 && distance(p) < distance(Point.Zero))
+                        .OrderBy(distance).Concat(new[] { Point.Zero, Point.Zero }).Take(2).ToList();
+                    Assert.Equal(nearest, game.closestSpawns);
                 }
             }
             game.mapQuad = 1;
