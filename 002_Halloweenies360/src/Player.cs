@@ -562,6 +562,9 @@ namespace Halloweenies360
             if (GamePad.GetState(mainGame.p).Buttons.LeftShoulder == ButtonState.Pressed && previousLB == ButtonState.Released)
             {
                 currentWeapon--;
+                // below the slingshot wraps round to the top, and locked weapons are skipped on the way down
+                if (currentWeapon < 0)
+                    currentWeapon = 5;
                 if (currentWeapon == 5)
                 {
                     if (quests.havePaintball)

@@ -67,6 +67,15 @@ namespace Halloweenies360.Tests
             Assert.Equal(5, mal.currentWeapon);
             foreach (object f in Tap(pad, VirtualController.LeftShoulder)) yield return f;
             Assert.Equal(2, mal.currentWeapon);
+            // without the paintball gun LB goes from the slingshot round to the rubber band
+            mal.quests.havePaintball = false;
+            foreach (int weapon in new[] { 1, 0, 2 })
+            {
+                foreach (object f in Tap(pad, VirtualController.LeftShoulder)) yield return f;
+                Assert.Equal(weapon, mal.currentWeapon);
+            }
+            Assert.Same(game.rubberhud, game.currentHudWeapon);
+            mal.quests.havePaintball = true;
 
             // rubber band, then paintball, each spend one
             pad.RightTrigger(1);
