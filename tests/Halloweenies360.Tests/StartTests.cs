@@ -16,6 +16,9 @@ namespace Halloweenies360.Tests
             // the last asset LoadContent loads
             Assert.NotNull(game.porchLight);
             Assert.True(playing);
+            // the debug tools load the font that Game1 names for them
+            var debug = (Halloweenies360.GameDebugTools.DebugManager)game.Services.GetService(typeof(Halloweenies360.GameDebugTools.DebugManager));
+            Assert.Same(game.Content.Load<Microsoft.Xna.Framework.Graphics.SpriteFont>("debugFont"), debug.DebugFont);
         }
 
         static IEnumerable<object> Look(Game1 game, System.Action look)

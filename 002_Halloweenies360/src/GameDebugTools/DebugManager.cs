@@ -41,7 +41,7 @@ namespace Halloweenies360.GameDebugTools
         {
             SpriteBatch = new SpriteBatch(GraphicsDevice);
 
-            DebugFont = Game.Content.Load<SpriteFont>("SpriteFont1");
+            DebugFont = Game.Content.Load<SpriteFont>(debugFont);
 
             // A 1x1 white pixel that can be stretched and tinted to draw filled rectangles.
             WhiteTexture = new Texture2D(GraphicsDevice, 1, 1);
