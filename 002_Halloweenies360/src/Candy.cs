@@ -147,7 +147,7 @@ namespace Halloweenies360
             candyRectangle = new Rectangle((int)candyPosition.X, (int)candyPosition.Y, candyTexture.Width, candyTexture.Height);
             // Rotation is passed to SpriteBatch.Draw, which reads it as radians.
             candyRotation += 0.01f;
-            if (candyRotation > 359.99f)
+            if (candyRotation > MathHelper.TwoPi)
             {
                 candyRotation = 0.0f;
             }

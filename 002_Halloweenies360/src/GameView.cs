@@ -231,8 +231,9 @@ namespace Halloweenies360
                     // are written back into the list.
                     Message temp = dialog[i];
                     temp.displayTime -= g.ElapsedGameTime;
+                    // i steps back, so the message that moves up into slot i is counted too.
                     if (temp.displayTime <= TimeSpan.Zero)
-                        dialog.RemoveAt(i);
+                        dialog.RemoveAt(i--);
 
                     else
                         dialog[i] = temp;
@@ -384,7 +385,8 @@ namespace Halloweenies360
             // Start only ever enters pause. Leaving pause goes through A on row 0 or through B.
             if (GamePad.GetState(mainGame.p).Buttons.Start == ButtonState.Pressed)
             {
-                if (!isPaused)
+                // On the game over screen Start restarts instead.
+                if (!isPaused && !isGameOver)
                 {
                     isPaused = true;
                 }
@@ -416,9 +418,9 @@ namespace Halloweenies360
                 {
                     pauseSelect = 0;
                 }
-                // Values of 2 or more snap back to 1. This keeps the rounded choice within the two
-                // rows that drawPause underlines.
-                if (pauseSelect >= 2)
+                // Values above 1 snap back to 1. This keeps the rounded choice within the two rows
+                // that drawPause underlines.
+                if (pauseSelect > 1)
                 {
                     pauseSelect = 1;
                 }
@@ -889,9 +891,8 @@ namespace Halloweenies360
 
                         if (selectBro == 2)
                         {
-                            // The paddleball costs 30 but uses a strict comparison, so the player
-                            // needs at least 31 candy.
-                            if (!mainGame.mercutio.quests.havePaddleball && mainGame.mercutio.candyTotal > 30)
+                            // The paddleball costs 30 candy, and 30 or more is enough.
+                            if (!mainGame.mercutio.quests.havePaddleball && mainGame.mercutio.candyTotal >= 30)
                             {
                                 mainGame.mercutio.quests.havePaddleball = true;
                                 mainGame.mercutio.candyTotal -= 30;
@@ -914,8 +915,8 @@ namespace Halloweenies360
 
                         if (selectBro == 3)
                         {
-                            // The boomstick costs 80 and needs more than 80 candy, so at least 81.
-                            if (!mainGame.mercutio.quests.haveBoomstick && mainGame.mercutio.candyTotal > 80)
+                            // The boomstick costs 80 candy, and 80 or more is enough.
+                            if (!mainGame.mercutio.quests.haveBoomstick && mainGame.mercutio.candyTotal >= 80)
                             {
                                 mainGame.mercutio.quests.haveBoomstick = true;
                                 mainGame.mercutio.candyTotal -= 80;
@@ -938,9 +939,8 @@ namespace Halloweenies360
 
                         if (selectBro == 4)
                         {
-                            // The paintball gun costs 100 and needs more than 100 candy, so at
-                            // least 101.
-                            if (!mainGame.mercutio.quests.havePaintball && mainGame.mercutio.candyTotal > 100)
+                            // The paintball gun costs 100 candy, and 100 or more is enough.
+                            if (!mainGame.mercutio.quests.havePaintball && mainGame.mercutio.candyTotal >= 100)
                             {
                                 mainGame.mercutio.quests.havePaintball = true;
                                 mainGame.mercutio.candyTotal -= 100;
@@ -2089,7 +2089,7 @@ namespace Halloweenies360
         public override void Update(GameTime gameTime)
         {
             // Pause is handled before everything else, so a Start press this frame already stops
-            // the rest of the update.
+            // the rest of the update, except on the game over screen.
             updatePause();
 
             #region All Update stuff.

@@ -150,7 +150,15 @@ namespace Halloweenies360
         public void Update(GameTime gameTime)
         {
             if (searchStatus == SearchStatus.Searching)
-                DoSearchStep();
+            {
+                // One search step each time that timeStep seconds have passed.
+                timeSinceLastSearchStep += (float)gameTime.ElapsedGameTime.TotalSeconds;
+                if (timeSinceLastSearchStep >= timeStep)
+                {
+                    DoSearchStep();
+                    timeSinceLastSearchStep = 0f;
+                }
+            }
         }
 
         /// <summary>

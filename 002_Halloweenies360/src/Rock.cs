@@ -43,8 +43,9 @@ namespace Halloweenies360
             {
                 bulletVisible = false;
             }
-            rec.X = (int)bulletPos.X;
-            rec.Y = (int)bulletPos.Y;
+            // The rock is drawn centred on bulletPos, so its box is too.
+            rec.X = (int)bulletPos.X - bulletTex.Width / 2;
+            rec.Y = (int)bulletPos.Y - bulletTex.Height / 2;
             age--;
             // twirl only decreases, so the rock turns counterclockwise on screen at a steady rate.
             twirl -= dt;

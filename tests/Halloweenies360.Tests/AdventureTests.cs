@@ -257,7 +257,7 @@ namespace Halloweenies360.Tests
             Assert.Equal(100, mal.candyTotal);
             Assert.Equal("Ryan: You already have that dude!", view.dialog[0].message);
             // the paintball gun, last row, for more than was left
-            mal.candyTotal = 100;
+            mal.candyTotal = 99;
             game.itemSelected = 4;
             foreach (object f in Tap(pad, VirtualController.A)) yield return f;
             Assert.False(mal.quests.havePaintball);
@@ -283,8 +283,8 @@ namespace Halloweenies360.Tests
             Assert.True(game.talkingBros);
             // row, too little, just enough, owned
             var weapons = new (int row, int tooLittle, int enough, System.Func<bool> owned)[] {
-                (0, 59, 60, () => q.haveRubberband), (1, 49, 50, () => q.haveNoodle), (2, 30, 31, () => q.havePaddleball),
-                (3, 80, 81, () => q.haveBoomstick), (4, 100, 101, () => q.havePaintball) };
+                (0, 59, 60, () => q.haveRubberband), (1, 49, 50, () => q.haveNoodle), (2, 29, 30, () => q.havePaddleball),
+                (3, 79, 80, () => q.haveBoomstick), (4, 99, 100, () => q.havePaintball) };
             int[] prices = { 60, 50, 30, 80, 100 };
             foreach (var w in weapons)
             {

@@ -186,7 +186,7 @@ namespace Halloweenies360.Tests
             finder.Reset();
             finder.IsSearching = true;
             for (int i = 0; i < 5000 && finder.SearchStatus == SearchStatus.Searching; i++)
-                finder.Update(new GameTime());
+                finder.Update(new GameTime(System.TimeSpan.Zero, System.TimeSpan.FromSeconds(finder.TimeStep)));
             Assert.Equal(SearchStatus.PathFound, finder.SearchStatus);
             List<Point> path = finder.FinalPath().ToList();
             Assert.Equal(map.StartTile, path.First());
@@ -206,7 +206,7 @@ namespace Halloweenies360.Tests
             finder.Reset();
             finder.IsSearching = true;
             for (int i = 0; i < 5000 && finder.SearchStatus == SearchStatus.Searching; i++)
-                finder.Update(new GameTime());
+                finder.Update(new GameTime(System.TimeSpan.Zero, System.TimeSpan.FromSeconds(finder.TimeStep)));
             Assert.Equal(SearchStatus.NoPath, finder.SearchStatus);
             Assert.Empty(finder.FinalPath());
             map.ReloadMap();
