@@ -48,8 +48,9 @@ namespace Halloweenies360
                 bulletVisible = false;
             age--;
             twirl -= dt;
-            rec.X = (int)bulletPos.X;
-            rec.Y = (int)bulletPos.Y;
+            // The ball is drawn centred on bulletPos, so its box is too.
+            rec.X = (int)bulletPos.X - bulletTex.Width / 2;
+            rec.Y = (int)bulletPos.Y - bulletTex.Height / 2;
         }
         public override void draw(SpriteBatch spriteBatch)
         {
