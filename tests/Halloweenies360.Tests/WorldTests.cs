@@ -238,6 +238,7 @@ namespace Halloweenies360.Tests
 
             // spawn points: never within 650 units, wherever the player stands
             Vector2 start = game.hoodList[0].pos;
+            System.Func<Point, float> distance = p => Vector2.Distance(game.mercutio.map.MapToWorld(p, true), game.mercutio.pos);
             foreach (Vector2 offset in new[] { Vector2.Zero, new Vector2(-1500, -600), new Vector2(-3000, 300), new Vector2(-4200, -800) })
             {
                 for (int quad = 1; quad <= 4; quad++)
@@ -246,9 +247,8 @@ namespace Halloweenies360.Tests
                     game.hoodList[0].pos = start + offset;
                     game.chooseSpawns();
                     Assert.Equal(2, game.closestSpawns.Count);
-                    Assert.All(game.closestSpawns, p => Assert.True(Vector2.Distance(game.mercutio.map.MapToWorld(p, true), game.mercutio.pos) > 650));
+                    Assert.All(game.closestSpawns, p => Assert.True(distance(p) > 650));
                     // the two nearest of the points past 650 and nearer than map point (0,0), the last point of the list too
-                    System.Func<Point, float> distance = p => Vector2.Distance(game.mercutio.map.MapToWorld(p, true), game.mercutio.pos);
                     List<Point> nearest = game.allSpawns.Where(p => distance(p) > 650 && distance(p) < distance(Point.Zero))
                         .OrderBy(distance).Concat(new[] { Point.Zero, Point.Zero }).Take(2).ToList();
                     Assert.Equal(nearest, game.closestSpawns);
