@@ -61,17 +61,17 @@ namespace Halloweenies360
                              Math.Abs(yCollision) <= combinedHalfHeights)
                         {
 
-                            float posOffsetNegOffset =
+                            float halfWidthsByY =
                         combinedHalfWidths * yCollision;
-                            float negOffsetPosOffset =
+                            float halfHeightsByX =
                          combinedHalfHeights * xCollision;
 
                             // Comparing the two size-weighted products picks the side of the
                             // barrier the player overlaps. The shift then equals the overlap depth
                             // on that axis.
-                            if (posOffsetNegOffset > negOffsetPosOffset)
+                            if (halfWidthsByY > halfHeightsByX)
                             {
-                                if (posOffsetNegOffset > -negOffsetPosOffset)
+                                if (halfWidthsByY > -halfHeightsByX)
                                 {
                                     tempPoint.Y = pos.Y +
                                     (mainGame.mercutio.rec.Bottom - mainGame.mercutio.barrierRects[i].Top);
@@ -84,7 +84,7 @@ namespace Halloweenies360
                             }
 
 
-                            else if (posOffsetNegOffset > -negOffsetPosOffset)
+                            else if (halfWidthsByY > -halfHeightsByX)
                             {
 
                                 tempPoint.X = pos.X +

@@ -69,14 +69,14 @@ namespace Halloweenies360
                             // Comparing the two size-weighted products tells which side of the
                             // barrier the player overlaps. Corners use the rectangle diagonals
                             // rather than a plain x-versus-y test.
-                            float posOffsetNegOffset =
+                            float halfWidthsByY =
                         combinedHalfWidths * yCollision;
-                            float negOffsetPosOffset =
+                            float halfHeightsByX =
                          combinedHalfHeights * xCollision;
 
-                            if (posOffsetNegOffset > negOffsetPosOffset)
+                            if (halfWidthsByY > halfHeightsByX)
                             {
-                                if (posOffsetNegOffset > -negOffsetPosOffset)
+                                if (halfWidthsByY > -halfHeightsByX)
                                 {
                                     // The shift equals the overlap depth. For example, a player
                                     // bottom at 110 against a barrier top at 100 moves the candy
@@ -92,7 +92,7 @@ namespace Halloweenies360
                             }
 
 
-                            else if (posOffsetNegOffset > -negOffsetPosOffset)
+                            else if (halfWidthsByY > -halfHeightsByX)
                             {
 
                                 tempPoint.X = candyPosition.X +

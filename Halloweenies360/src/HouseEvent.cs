@@ -7,7 +7,7 @@ namespace Halloweenies360
 {
     public class HouseEvent
     {
-        public Game1 maingame;
+        public Game1 mainGame;
         public GameView view;
         public Vector2 pos;
         public Point point;
@@ -16,29 +16,29 @@ namespace Halloweenies360
         private Random gen = new Random();
         public HouseEvent(Point p, Game1 g, GameView v)
         {
-            maingame = g;
+            mainGame = g;
             view = v;
             point = p;
-            pos = maingame.mercutio.map.MapToWorld(point, true);
+            pos = mainGame.mercutio.map.MapToWorld(point, true);
             active = true;
             giveCandy = true;
         }
         public void update()
         {
-            pos = maingame.mercutio.map.MapToWorld(point, true);
+            pos = mainGame.mercutio.map.MapToWorld(point, true);
 
             // Within 80 world units of the player, a held X button rings the bell and drops ten
             // candies.
-            if (Vector2.Distance(maingame.mercutio.pos, pos) < 80)
+            if (Vector2.Distance(mainGame.mercutio.pos, pos) < 80)
             {
                 // This reads the current button state, not a new press; only active turning false
                 // stops a repeat, if the caller skips inactive houses.
-                if (GamePad.GetState(maingame.p).Buttons.X == ButtonState.Pressed)
+                if (GamePad.GetState(mainGame.p).Buttons.X == ButtonState.Pressed)
                 {
-                    maingame.soundfx.doorbell.Play();
+                    mainGame.soundfx.doorbell.Play();
                     for (int i = 0; i < 10; i++)
                     {
-                        maingame.addCandy(pos, true);
+                        mainGame.addCandy(pos, true);
                     }
                     active = false;
                 }
@@ -47,7 +47,7 @@ namespace Halloweenies360
         }
         public void draw(SpriteBatch sp)
         {
-            sp.Draw(maingame.porchLight, new Vector2(pos.X - 90, pos.Y - 70), Color.White);
+            sp.Draw(mainGame.porchLight, new Vector2(pos.X - 90, pos.Y - 70), Color.White);
         }
     }
 }

@@ -19,11 +19,11 @@ namespace Halloweenies360
         public bool haveNoodle;
         public bool havePaintball;
 
-        public bool roadBloack1;
-        public bool roadBloack2;
-        public bool roadBloack3;
-        public bool roadBloack4;
-        public bool roadBloack5;
+        public bool roadBlock1;
+        public bool roadBlock2;
+        public bool roadBlock3;
+        public bool roadBlock4;
+        public bool roadBlock5;
 
         public bool boss1Warning;
         public bool boss2Warning;
@@ -51,11 +51,11 @@ namespace Halloweenies360
             haveBoomstick = false;
             haveNoodle = false;
             havePaintball = false;
-            roadBloack1 = false;
-            roadBloack2 = false;
-            roadBloack3 = false;
-            roadBloack4 = false;
-            roadBloack5 = false;
+            roadBlock1 = false;
+            roadBlock2 = false;
+            roadBlock3 = false;
+            roadBlock4 = false;
+            roadBlock5 = false;
 
             boss1Warning = false;
             boss2Warning = false;

@@ -9,7 +9,7 @@ using Microsoft.Xna.Framework.Media;
 namespace Halloweenies360
 {
     /// <summary>
-    /// Rubber-band projectile that drifts with the first vehicle in hoodList and hides itself once
+    /// Rubber-band projectile that drifts with the scrolling neighbourhood and hides itself once
     /// its age runs out.
     /// </summary>
     public class RubberBand:Bullet
@@ -43,7 +43,7 @@ namespace Halloweenies360
 
         public override void checkBullet()
         {
-            // Adds hoodList[0].vel before scaling, so the band keeps pace with the vehicle;
+            // Adds hoodList[0].vel before scaling, so the band scrolls with the neighbourhood;
             // hoodList must hold at least one entry.
             bulletPos += (bulletVel+mainGame.hoodList[0].vel) * speed;
             animation.Position = bulletPos;
