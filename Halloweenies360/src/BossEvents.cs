@@ -56,12 +56,9 @@ namespace Halloweenies360
             damageFinal = 25;
             // Bosses stand on fixed map tiles; the tile is converted to world space here and again
             // on every update.
-            boss1Pos = new Vector2(mainGame.mercutio.map.MapToWorld(150,168,true).X,
-            mainGame.mercutio.map.MapToWorld(150,168,true).Y);
-            boss2Pos = new Vector2(mainGame.mercutio.map.MapToWorld(335,50,true).X,
-            mainGame.mercutio.map.MapToWorld(335,50,true).Y);
-            bossFinalPos = new Vector2(mainGame.mercutio.map.MapToWorld(235,50,true).X,
-            mainGame.mercutio.map.MapToWorld(235,50,true).Y);
+            boss1Pos = mainGame.mercutio.map.MapToWorld(150,168,true);
+            boss2Pos = mainGame.mercutio.map.MapToWorld(335,50,true);
+            bossFinalPos = mainGame.mercutio.map.MapToWorld(235,50,true);
             
             enemyBullets=new List<Bullet>();
             r = new Random();
@@ -87,17 +84,17 @@ namespace Halloweenies360
 
             boss1Anim.Update(g);
             // A rock is built on every update but only kept when the spawn check passes.
-            Rock newer = new Rock(mainGame.rock, boss1Rot, mainGame);
+            Rock rock = new Rock(mainGame.rock, boss1Rot, mainGame);
             // Next(-1, 1) yields -1 or 0, and that offset in radians shifts only the cosine term.
-            newer.bulletVel = new Vector2((float)(Math.Cos(boss1Rot+r.Next(-1,1))), (float)(Math.Sin(boss1Rot))) * -4;
+            rock.bulletVel = new Vector2((float)(Math.Cos(boss1Rot+r.Next(-1,1))), (float)(Math.Sin(boss1Rot))) * -4;
             // Starts the rock 3.2 steps ahead of the boss, about 12.8 px when the velocity has
             // length 4.
-            newer.bulletPos = boss1Pos + newer.bulletVel * 3.2f;
-            newer.bulletVisible = true;
+            rock.bulletPos = boss1Pos + rock.bulletVel * 3.2f;
+            rock.bulletVisible = true;
 
             if (enemyBullets.Count() < 100 && timer > 5f)
             {
-                enemyBullets.Add(newer);
+                enemyBullets.Add(rock);
                 timer = 0f;
             }
 
@@ -113,7 +110,7 @@ namespace Halloweenies360
             }
             // Recomputed on each update rather than kept, so it follows any change in the
             // map-to-world mapping.
-            boss1Pos = new Vector2(mainGame.mercutio.map.MapToWorld(150, 168, true).X, mainGame.mercutio.map.MapToWorld(150, 168, true).Y);
+            boss1Pos = mainGame.mercutio.map.MapToWorld(150, 168, true);
 
             foreach (Bullet bullet in enemyBullets)
             {
@@ -150,14 +147,14 @@ namespace Halloweenies360
             boss2Rot = (float)(Math.Atan2(YDis, XDis));
 
             boss2Anim.Update(g);
-            Rock newer = new Rock(mainGame.rock, boss2Rot, mainGame);
-            newer.bulletVel = new Vector2((float)(Math.Cos(boss2Rot + r.Next(-1, 1))), (float)(Math.Sin(boss2Rot))) * -4;
-            newer.bulletPos = boss2Pos + newer.bulletVel * 3.2f;
-            newer.bulletVisible = true;
+            Rock rock = new Rock(mainGame.rock, boss2Rot, mainGame);
+            rock.bulletVel = new Vector2((float)(Math.Cos(boss2Rot + r.Next(-1, 1))), (float)(Math.Sin(boss2Rot))) * -4;
+            rock.bulletPos = boss2Pos + rock.bulletVel * 3.2f;
+            rock.bulletVisible = true;
 
             if (enemyBullets.Count() < 100 && timer > 5f)
             {
-                enemyBullets.Add(newer);
+                enemyBullets.Add(rock);
                 timer = 0f;
             }
 
@@ -169,7 +166,7 @@ namespace Halloweenies360
                     mainGame.bulletList.RemoveAt(i);
                 }
             }
-            boss2Pos = new Vector2(mainGame.mercutio.map.MapToWorld(335, 50, true).X, mainGame.mercutio.map.MapToWorld(335, 50, true).Y);
+            boss2Pos = mainGame.mercutio.map.MapToWorld(335, 50, true);
 
             foreach (Bullet bullet in enemyBullets)
             {
@@ -207,14 +204,14 @@ namespace Halloweenies360
 
             bossFinalAnim.Update(g);
 
-            Rock newer = new Rock(mainGame.rock, bossFinalRot, mainGame);
-            newer.bulletVel = new Vector2((float)(Math.Cos(bossFinalRot + r.Next(-1, 1))), (float)(Math.Sin(bossFinalRot))) * -4;
-            newer.bulletPos = bossFinalPos + newer.bulletVel * 3.2f;
-            newer.bulletVisible = true;
+            Rock rock = new Rock(mainGame.rock, bossFinalRot, mainGame);
+            rock.bulletVel = new Vector2((float)(Math.Cos(bossFinalRot + r.Next(-1, 1))), (float)(Math.Sin(bossFinalRot))) * -4;
+            rock.bulletPos = bossFinalPos + rock.bulletVel * 3.2f;
+            rock.bulletVisible = true;
 
             if (enemyBullets.Count() < 100 && timer > 20f)
             {
-                enemyBullets.Add(newer);
+                enemyBullets.Add(rock);
                 timer = 0f;
             }
             for (int i = mainGame.bulletList.Count - 1; i >= 0; i--)
@@ -225,7 +222,7 @@ namespace Halloweenies360
                     mainGame.bulletList.RemoveAt(i);
                 }
             }
-            bossFinalPos = new Vector2(mainGame.mercutio.map.MapToWorld(235, 50, true).X, mainGame.mercutio.map.MapToWorld(235, 50, true).Y);
+            bossFinalPos = mainGame.mercutio.map.MapToWorld(235, 50, true);
 
             foreach (Bullet bullet in enemyBullets)
             {

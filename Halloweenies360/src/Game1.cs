@@ -1428,63 +1428,53 @@ namespace Halloweenies360
             int candySelector = gen.Next(1, 11);
             if (candySelector == 1)
             {
-                Candy candy1Add = new Candy(candy1, enemyPosition, this,
-                    gen.Next(0, 36) * 10, track);
-                candyList.Add(candy1Add);
+                candyList.Add(new Candy(candy1, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else if (candySelector == 2)
             {
-                Candy candy2Add = new Candy(candy2, enemyPosition, this,
-                    gen.Next(0, 36) * 10, track);
-                candyList.Add(candy2Add);
+                candyList.Add(new Candy(candy2, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else if (candySelector == 3)
             {
-                Candy candy3Add = new Candy(candy3, enemyPosition, this,
-                    gen.Next(0, 36) * 10, track);
-                candyList.Add(candy3Add);
+                candyList.Add(new Candy(candy3, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else if (candySelector == 4)
             {
-                Candy candy4Add = new Candy(candy4, enemyPosition, this,
-                    gen.Next(0, 36) * 10, track);
-                candyList.Add(candy4Add);
+                candyList.Add(new Candy(candy4, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else if (candySelector == 5)
             {
-                Candy candy5Add = new Candy(candy5, enemyPosition, this,
-                    gen.Next(0, 36) * 10, track);
-                candyList.Add(candy5Add);
+                candyList.Add(new Candy(candy5, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else if (candySelector == 6)
             {
-                Candy candy6Add = new Candy(candy6, enemyPosition, this,
-                        gen.Next(0, 36) * 10, track);
-                candyList.Add(candy6Add);
+                candyList.Add(new Candy(candy6, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else if (candySelector == 7)
             {
-                Candy candy7Add = new Candy(candy7, enemyPosition, this,
-                        gen.Next(0, 36) * 10, track);
-                candyList.Add(candy7Add);
+                candyList.Add(new Candy(candy7, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else if (candySelector == 8)
             {
-                Candy candy8Add = new Candy(candy8, enemyPosition, this,
-                       gen.Next(0, 36) * 10, track);
-                candyList.Add(candy8Add);
+                candyList.Add(new Candy(candy8, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else if (candySelector == 9)
             {
-                Candy candy9Add = new Candy(candy9, enemyPosition, this,
-                        gen.Next(0, 36) * 10, track);
-                candyList.Add(candy9Add);
+                candyList.Add(new Candy(candy9, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
             else
             {
-                Candy candy10Add = new Candy(candy10, enemyPosition, this,
-                        gen.Next(0, 36) * 10, track);
-                candyList.Add(candy10Add);
+                candyList.Add(new Candy(candy10, enemyPosition, this,
+                    gen.Next(0, 36) * 10, track));
             }
         }
 

@@ -1219,11 +1219,10 @@ namespace Halloweenies360
             // value, such as the vendor house (5), gets no bells.
             if (mainGame.mapQuad == 1)
             {
-                List<Point> t1 = new List<Point>();
                 // t1 is not a copy; it refers to bells1 itself. RemoveAt empties bells1 as bells
                 // are picked, which is why the method clears and reloads all four lists before
                 // choosing.
-                t1 = bells1;
+                List<Point> t1 = bells1;
                 for (int i = 0; i < 2; i++)
                 {
                     // The upper bound of Random.Next is exclusive, so x is always a valid index
@@ -1236,8 +1235,7 @@ namespace Halloweenies360
             }
             if (mainGame.mapQuad == 2)
             {
-                List<Point> t2 = new List<Point>();
-                t2 = bells2;
+                List<Point> t2 = bells2;
                 for (int i = 0; i < 4; i++)
                 {
                     x = gen.Next(0, t2.Count);
@@ -1247,8 +1245,7 @@ namespace Halloweenies360
             }
             if (mainGame.mapQuad == 3)
             {
-                List<Point> t3 = new List<Point>();
-                t3 = bells3;
+                List<Point> t3 = bells3;
                 for (int i = 0; i < 3; i++)
                 {
                     x = gen.Next(0, t3.Count);
@@ -1258,8 +1255,7 @@ namespace Halloweenies360
             }
             if (mainGame.mapQuad == 4)
             {
-                List<Point> t4 = new List<Point>();
-                t4 = bells4;
+                List<Point> t4 = bells4;
                 for (int i = 0; i < 3; i++)
                 {
                     x = gen.Next(0, t4.Count);

@@ -57,8 +57,7 @@ namespace Halloweenies360 {
                 // takes about 10 updates.
                 selected -= 0.05f;
             }
-            GamePadState state1 = GamePad.GetState(mainGame.p);
-            if (state1.ThumbSticks.Left.X > 0) {
+            if (input.Left.X > 0) {
                 selected += 0.05f;
             }
 

@@ -1,11 +1,10 @@
-using Microsoft.Xna.Framework.Graphics;
-using Halloweenies360;
+using Microsoft.Xna.Framework;
 
 namespace Halloweenies360
 {
     public class Princess : Enemy
     {
-        public Princess(Animation a, Microsoft.Xna.Framework.Vector2 playerPos, Microsoft.Xna.Framework.Point p, Game1 g)
+        public Princess(Animation a, Vector2 playerPos, Point p, Game1 g)
             : base(a, playerPos, p, g)
         {
             health = 2;
