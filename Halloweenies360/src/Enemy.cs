@@ -174,13 +174,9 @@ namespace Halloweenies360
         /// </summary>
         public virtual void enemyTrack(Vector2 nextWaypoint)
         {
-            Vector2 destination = nextWaypoint;
-
-            double movementSpeed = speed;
-
             //finds direction
-            XDis = location.X - destination.X;
-            YDis = location.Y - destination.Y;
+            XDis = location.X - nextWaypoint.X;
+            YDis = location.Y - nextWaypoint.Y;
 
             // The angle points from the target to the enemy, so subtracting its cosine and sine
             // moves toward the target.
@@ -188,8 +184,8 @@ namespace Halloweenies360
 
             if (!(XDis < 3 && YDis < 3 && XDis > -3 && YDis > -3))
             {
-                location.X -= (float)(movementSpeed * Math.Cos(enemyRot) / 2 / 3.33);
-                location.Y -= (float)(movementSpeed * Math.Sin(enemyRot) / 2 / 3.33);
+                location.X -= (float)(speed * Math.Cos(enemyRot) / 2 / 3.33);
+                location.Y -= (float)(speed * Math.Sin(enemyRot) / 2 / 3.33);
             }
             else
             {
@@ -267,10 +263,10 @@ namespace Halloweenies360
         {
             //make sure the enemy's location is uncontaminated
             float Xdistance = location.X - refPos.X;
-            Xdistance /= 16;
+            Xdistance /= Map.tileSize;
 
             float Ydistance = location.Y - refPos.Y;
-            Ydistance /= 16;
+            Ydistance /= Map.tileSize;
 
             // The int cast truncates toward zero, so partial tiles are dropped.
             mainGame.mercutio.map.startTile = new Point(refPoint.X + (int)Xdistance, refPoint.Y + (int)Ydistance);

@@ -18,7 +18,7 @@ namespace Halloweenies360
     /// </summary>
     public class Map
     {
-        const int tileSize = 16;
+        public const int tileSize = 16;
 
         public MapTileType[,] mapTiles;
         public int numberColumns;

@@ -209,9 +209,8 @@ namespace Halloweenies360
         /// </summary>
         public void NextSearchType()
         {
-            // The "% 3" wraps after the third value, so only SearchMethod values 0 to 2 are ever
-            // reached.
-            searchMethod = (SearchMethod)(((int)searchMethod + 1) % 3);
+            // Wrapping at Max, the count of methods, means only real search methods are reached.
+            searchMethod = (SearchMethod)(((int)searchMethod + 1) % (int)SearchMethod.Max);
         }
 
         /// <summary>

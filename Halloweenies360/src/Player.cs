@@ -10,10 +10,10 @@ namespace Halloweenies360
 {
     public class Player
     {
-        public Microsoft.Xna.Framework.Vector2 pos;
-        public Microsoft.Xna.Framework.Vector2 weaponPos;
-        public Microsoft.Xna.Framework.Vector2 weaponO;
-        public Microsoft.Xna.Framework.Rectangle rec = new Rectangle();
+        public Vector2 pos;
+        public Vector2 weaponPos;
+        public Vector2 weaponO;
+        public Rectangle rec = new Rectangle();
         public float speed;
         public float rot;
         public float facingRot;
@@ -79,7 +79,7 @@ namespace Halloweenies360
         /// Only mapQuad 1 sets an endpoint tile here; any other value keeps whatever endTile the
         /// map loaded with.
         /// </summary>
-        public Player(Animation a, Animation b, Texture2D h, Microsoft.Xna.Framework.Vector2 p, Game1 g)
+        public Player(Animation a, Animation b, Texture2D h, Vector2 p, Game1 g)
         {
             feet = a;
             body = b;
@@ -140,10 +140,10 @@ namespace Halloweenies360
         public void findEndPoint()
         {
             float difx = pos.X - refEPos.X;
-            difx /= 16f; // world units per tile
+            difx /= Map.tileSize; // world units per tile
            
             float dify = pos.Y - refEPos.Y; // translate from player position to end tile index
-            dify /= 16f;
+            dify /= Map.tileSize;
 
             // (int) truncates toward zero, so -1.5 tiles becomes -1, the same as 1.5 becomes 1 in
             // the other direction.
@@ -898,11 +898,7 @@ namespace Halloweenies360
 
             for (int i = barrierRects.Count - 1; i >= 0; i--)
             {
-                
-                float x = barrierRects[i].X;
-                float y = barrierRects[i].Y;
-
-                barrierRects[i] = new Rectangle((int)x + 15, (int)y + 10, 17, 27); // Note: they must be ints!!
+                barrierRects[i] = new Rectangle(barrierRects[i].X + 15, barrierRects[i].Y + 10, 17, 27);
             }
             // this moves every rectangle when we move so collision is accurate
 
@@ -962,8 +958,8 @@ namespace Halloweenies360
         public void update(GameTime gameTime)
         {
             // endPoint manipulation
-            x = (pos.X - refEPos.X) / (16);
-            y = (pos.Y - refEPos.Y) / (16);
+            x = (pos.X - refEPos.X) / Map.tileSize;
+            y = (pos.Y - refEPos.Y) / Map.tileSize;
 
             // The anchor moves by whole tiles only, so a drift under 16 units in a frame is
             // dropped rather than carried over.
